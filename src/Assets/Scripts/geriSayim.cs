@@ -92,7 +92,7 @@ public GameObject OyunButtonlar,PauseButtonlar,arabaSesler,ustBar,finalObje,Son1
                 }
             }
             else
-                Application.LoadLevel("lobby");
+                MainMenu();
                       
         }
         else
