@@ -28,9 +28,9 @@ public static class Host
         if (w[0] == "key" && Enum.TryParse(w[1], out KeyCode k)) keys = new[] { k };
         else if (w[0] == "click") at = new[] { Number(w[1]), Number(w[2]) };
         else if (w[0] == "wait") frames = Math.Max(1, (int)Math.Round(Number(w[1]) * 60));
-        else if (Find(w[0]) == null) Console.WriteLine("no object " + w[0]);
-        else if (w.Length < 3) Find(w[0]).SendMessage(w[1]);
-        else if (Find(w[2]) != null && Find(w[2]).GetComponent<Collider>()) Find(w[0]).SendMessage(w[1], Find(w[2]).GetComponent<Collider>());
+        else if (Find(w[0]) is not GameObject o) Console.WriteLine("no object " + w[0]);
+        else if (w.Length < 3) o.SendMessage(w[1]);
+        else if (Find(w[2])?.GetComponent<Collider>() is Collider other) o.SendMessage(w[1], other);
         for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame(1 / 60f, keys, at);
     }
 
