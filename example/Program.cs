@@ -22,12 +22,18 @@ public static class Host
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
+        float x = 0, y = 0;
+        if (w.Length < 2 || w[0] == "click" && !(w.Length > 2 && Number(w[1], out x) && Number(w[2], out y)) || w[0] == "wait" && !Number(w[1], out x))
+        {
+            Console.WriteLine("not understood: " + line);
+            return;
+        }
         KeyCode[] keys = null;
         float[] at = null;
         int frames = 1;
         if (w[0] == "key" && Enum.TryParse(w[1], out KeyCode k)) keys = new[] { k };
-        else if (w[0] == "click") at = new[] { Number(w[1]), Number(w[2]) };
-        else if (w[0] == "wait") frames = Math.Max(1, (int)Math.Round(Number(w[1]) * 60));
+        else if (w[0] == "click") at = new[] { x, y };
+        else if (w[0] == "wait") frames = Math.Max(1, (int)Math.Round(x * 60));
         else if (Find(w[0]) is not GameObject o) Console.WriteLine("no object " + w[0]);
         else if (w.Length < 3) o.SendMessage(w[1]);
         else if (Find(w[2])?.GetComponent<Collider>() is Collider other) o.SendMessage(w[1], other);
@@ -36,7 +42,7 @@ public static class Host
 
     public static GameObject Find(string name) { return Engine.objects.Find(o => o.name == name); }
 
-    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static bool Number(string s, out float n) { return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out n); }
 
     static GameObject O(string name, bool shown = true)
     {

@@ -49,6 +49,8 @@ public class JobTests
     public void LobbyArrowsCycleBothWaysShowingOnlyTheChoice()
     {
         Play("lobby");
+        Run("menu", "key", "click 350", "wait x");
+        Assert.Equal(4, Printed.Split("not understood").Length - 1);
         Run("menu arenaYukariOk");
         Assert.Equal(3, menuButton.arenaSira);
         Run("menu arenaAsagiOk", "menu arenaAsagiOk");
