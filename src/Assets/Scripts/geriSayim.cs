@@ -32,7 +32,7 @@ public GameObject OyunButtonlar,PauseButtonlar,arabaSesler,ustBar,finalObje,Son1
          Time.timeScale = 0.1f;
          yield return new WaitForSeconds(0.2f);
          OyunBitti = true;
-         sureYaziFinal.text = string.Format("{0:0.}", sure).ToString();
+         sureYaziFinal.text = string.Format("{0:0.}", sure);
          ustBar.SetActive(false);
          OyunButtonlar.SetActive(false);
          PauseButtonlar.SetActive(false);
@@ -107,7 +107,7 @@ public GameObject OyunButtonlar,PauseButtonlar,arabaSesler,ustBar,finalObje,Son1
             if (OyunBitti == false)
             {
                 sure += Time.deltaTime;
-                sureYazi.text = string.Format("{0:0.}", sure).ToString();
+                sureYazi.text = string.Format("{0:0.}", sure);
             }
         }
         else
