@@ -142,7 +142,7 @@ public GameObject OyunButtonlar,PauseButtonlar,arabaSesler,ustBar,finalObje,Son1
 
         yield return new WaitForSeconds(1);
         g.text = string.Empty;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
     public void Pause()
     {
